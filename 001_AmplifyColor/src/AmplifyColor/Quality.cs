@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace AmplifyColor
+{
+	/// <summary>
+	/// Quality levels available to the color grading effect.
+	/// </summary>
+	public enum Quality
+	{
+		Mobile,
+		Standard
+	}
+}
