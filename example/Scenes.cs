@@ -232,11 +232,12 @@ public static class Scenes
 		return station;
 	}
 
-	static GameObject Make(string name, Transform parent = null, Vector3 at = default(Vector3))
+	/// <summary>Placed at its parent unless told where.</summary>
+	static GameObject Make(string name, Transform parent = null, Vector3? at = null)
 	{
 		GameObject o = new GameObject(name);
 		o.transform.SetParent(parent);
-		o.transform.position = at;
+		o.transform.position = at ?? (parent == null ? Vector3.zero : parent.position);
 		return o;
 	}
 
@@ -262,12 +263,12 @@ public static class Scenes
 	/// <summary>A task panel under "Tasks" and the child that shows it.</summary>
 	static GameObject Panel(GameObject tasks, string name, string art, Vector3 size)
 	{
-		return Box(Sprite(Make(name.Replace("Task", " panel"), Make(name, tasks.transform, tasks.transform.position).transform, tasks.transform.position), art), 0, size);
+		return Box(Sprite(Make(name.Replace("Task", " panel"), Make(name, tasks.transform).transform), art), 0, size);
 	}
 
 	static GameObject Body(GameObject o, string name)
 	{
-		GameObject body = Make(name, o.transform, o.transform.position);
+		GameObject body = Make(name, o.transform);
 		body.AddComponent<Animation>();
 		body.AddComponent<SkinnedMeshRenderer>();
 		return body;

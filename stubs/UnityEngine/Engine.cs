@@ -63,8 +63,8 @@ namespace UnityEngine
 			{
 				if (b.started && Live(b)) Send(b, "Update");
 			}
-			List<Call> due = invokes.Where(c => c.at <= Time.time + 1e-6).OrderBy(c => c.at).ToList();
-			invokes.RemoveAll(c => c.at <= Time.time + 1e-6);
+			List<Call> due = invokes.Where(c => c.at <= Time.frameCount / 60.0 + 1e-6).OrderBy(c => c.at).ToList();
+			invokes.RemoveAll(c => c.at <= Time.frameCount / 60.0 + 1e-6);
 			foreach (Call c in due)
 			{
 				if (!c.target.gameObject.destroyed) Send(c.target, c.method);

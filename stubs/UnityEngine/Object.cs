@@ -202,7 +202,7 @@ namespace UnityEngine
 		/// <summary>Calls the method after that many seconds of game time.</summary>
 		public void Invoke(string methodName, float time)
 		{
-			World.invokes.Add(new World.Call { target = this, method = methodName, at = Time.time + (double)time });
+			World.invokes.Add(new World.Call { target = this, method = methodName, at = Time.frameCount / 60.0 + time });
 		}
 	}
 }
