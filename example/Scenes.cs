@@ -134,8 +134,8 @@ public static class Scenes
 		SignTask signTask = sign.AddComponent<SignTask>();
 		signTask.camera = camera;
 		signTask.linematerial = new Material { name = "Ink" };
-		Make("Check 1", sign.transform, new Vector3(98f, 0f, 0f)).AddComponent<CheckSignature>().camera = camera;
-		Make("Check 2", sign.transform, new Vector3(102f, 0f, 0f)).AddComponent<CheckSignature>().camera = camera;
+		Make("Check 1", sign.transform, new Vector3(98.5f, 0f, 0f)).AddComponent<CheckSignature>().camera = camera;
+		Make("Check 2", sign.transform, new Vector3(101.5f, 0f, 0f)).AddComponent<CheckSignature>().camera = camera;
 
 		Panel(tasks, "CleanTask", "Stain", new Vector3(6f, 6f, 0.1f)).AddComponent<CleanTask>();
 
