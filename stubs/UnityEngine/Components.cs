@@ -1,7 +1,6 @@
 // Stand-in for the game engine (UnityEngine), which no registry serves and this machine lacks:
 // the components the game's scripts call. Art is a named placeholder; the speaker prints.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -75,9 +74,8 @@ namespace UnityEngine
 	{
 		public bool useWorldSpace;
 		[NonSerialized] Vector3[] positions = new Vector3[0];
-		public float startWidth, endWidth;
+		float startWidth, endWidth;
 
-		public int positionCount { get { return positions.Length; } }
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
@@ -101,6 +99,9 @@ namespace UnityEngine.UI
 
 	public class Image : Behaviour
 	{
-		public float fillAmount = 1f;
+		float fill = 1f;
+
+		/// <summary>Kept between 0 and 1.</summary>
+		public float fillAmount { get { return fill; } set { fill = Math.Clamp(value, 0f, 1f); } }
 	}
 }

@@ -67,7 +67,7 @@ namespace UnityEngine
 			invokes.RemoveAll(c => c.at <= Time.frameCount / 60.0 + 1e-6);
 			foreach (Call c in due)
 			{
-				if (!c.target.gameObject.destroyed) Send(c.target, c.method);
+				if (!c.target.destroyed && !c.target.gameObject.destroyed) Send(c.target, c.method);
 			}
 			foreach (GameObject o in objects.Where(o => o.activeInHierarchy).ToList())
 			{
@@ -133,7 +133,7 @@ namespace UnityEngine
 	{
 		/// <summary>A frame is 1/60 s.</summary>
 		public const float deltaTime = 1f / 60f;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 		public static float time { get { return frameCount / 60f; } }
 	}
 
@@ -200,7 +200,7 @@ namespace UnityEngine
 					if (c.enabled && c.Intersect(ray, out float d) && d < best)
 					{
 						best = d;
-						hit = new RaycastHit { point = ray.origin + ray.direction * d, transform = o.transform, distance = d };
+						hit = new RaycastHit { point = ray.origin + ray.direction * d, transform = o.transform };
 					}
 				}
 			}

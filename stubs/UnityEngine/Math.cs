@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-	public struct Vector3 : IEquatable<Vector3>
+	public struct Vector3
 	{
 		public float x, y, z;
 
@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		internal Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
@@ -24,17 +24,15 @@ namespace UnityEngine
 		/// <summary>Equal within a hundred-thousandth, as the engine compares them.</summary>
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-		public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
-		public override bool Equals(object other) { return other is Vector3 v && Equals(v); }
+		public override bool Equals(object other) { return other is Vector3 v && x == v.x && y == v.y && z == v.z; }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-		public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")"; }
 	}
 
 	public struct Quaternion
 	{
 		public float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
@@ -123,6 +121,5 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Transform transform;
-		public float distance;
 	}
 }
