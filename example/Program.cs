@@ -1,3 +1,4 @@
+// The host's part, a stand-in for the engine's player: the start of the game on this machine.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,3 +1,4 @@
+// The host's part, a stand-in for the engine's scene files: the two scenes built in code.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
