@@ -183,7 +183,7 @@ public static class Scenes
 	/// <summary>The stations stay hidden until EventManager shows them; each icon is child 0.</summary>
 	static void Stations(EventManager events)
 	{
-		GameObject tasks = GameObject.Find("Tasks");
+		GameObject tasks = events.AllTasks;
 		events.objectMinigame = Make("Desks");
 		events.Icon_Mail = new Sprite { name = "Icon_Mail" };
 		events.Icon_Papers = new Sprite { name = "Icon_Papers" };

@@ -46,14 +46,14 @@ namespace UnityEngine
 		internal static void Frame()
 		{
 			Time.frameCount++;
-			foreach (MonoBehaviour b in Behaviours(objects))
+			List<MonoBehaviour> all = Behaviours(objects);
+			foreach (MonoBehaviour b in all)
 			{
 				if (!b.gameObject.activeInHierarchy) { b.live = false; continue; }
 				if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
 				if (b.enabled && !b.live) Send(b, "OnEnable");
 				b.live = b.enabled;
 			}
-			List<MonoBehaviour> all = Behaviours(objects);
 			foreach (MonoBehaviour b in all)
 			{
 				if (b.live && !b.started && Live(b)) { b.started = true; Send(b, "Start"); }
@@ -63,8 +63,9 @@ namespace UnityEngine
 			{
 				if (b.started && Live(b)) Send(b, "Update");
 			}
-			List<Call> due = invokes.Where(c => c.at <= Time.frameCount / 60.0 + 1e-6).OrderBy(c => c.at).ToList();
-			invokes.RemoveAll(c => c.at <= Time.frameCount / 60.0 + 1e-6);
+			double now = Time.frameCount / 60.0 + 1e-6;
+			List<Call> due = invokes.Where(c => c.at <= now).OrderBy(c => c.at).ToList();
+			invokes.RemoveAll(c => c.at <= now);
 			foreach (Call c in due)
 			{
 				if (!c.target.destroyed && !c.target.gameObject.destroyed) Send(c.target, c.method);
