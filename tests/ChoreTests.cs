@@ -109,10 +109,23 @@ public class ChoreTests
 		Done(printed, "GP_Photo_Printing", 10, "Icon_Printer");
 	}
 
+	/// <summary>Shows the station again, as the next chore of its kind does, clicks it from beside
+	/// it and returns what a second of play printed.</summary>
+	static string ClickAgainFromBeside(MonoBehaviour station)
+	{
+		station.gameObject.SetActive(true);
+		Vector3 at = Camera.main.WorldToScreenPoint(station.transform.GetChild(0).position);
+		return Game.Type("click " + System.Math.Round(at.x) + " " + System.Math.Round(at.y) + "\nwait 1");
+	}
+
 	[Fact]
-	public void FeedingThePrisoner()
+	public void FeedingThePrisonerOnceAClickEvenFromBesideHim()
 	{
 		Done(Game.Chore(E_PRISONER, "Icon_Prisoner"), "GP_Prisonnier_Full", 5, "Icon_Prisoner");
+		Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+		PrisonerTask prisoner = Object.FindObjectsOfTypeAll(typeof(PrisonerTask)).Cast<PrisonerTask>().First(p => Vector3.Distance(p.transform.position, player.position) < 2f);
+		Assert.Single(Regex.Matches(ClickAgainFromBeside(prisoner), "GP_Prisonnier_Full"));
+		Assert.Equal(10, Game.Day.score);
 	}
 
 	[Fact]
@@ -121,7 +134,9 @@ public class ChoreTests
 		Assert.Contains("sound GP_Ordure_Grab", Game.Chore(E_TRASH, "Icon_Rubbish"));
 		Match bin = Regex.Match(Game.Type("look"), "sprite Icon_Bin at (\\d+),(\\d+)");
 		Assert.Equal(0, Game.Day.score);
-		Done(Game.Type("click " + bin.Groups[1] + " " + bin.Groups[2] + "\nwait 4"), "GP_Ordure_Throw", 20, "Icon_Bin");
+		Done(Game.Type("click " + bin.Groups[1] + " " + bin.Groups[2] + "\nmove 5 5\nwait 4"), "GP_Ordure_Throw", 20, "Icon_Bin");
+		Assert.Single(Regex.Matches(ClickAgainFromBeside(Object.FindObjectsOfTypeAll(typeof(BenneTask)).Cast<BenneTask>().Single()), "GP_Ordure_Throw"));
+		Assert.Equal(40, Game.Day.score);
 	}
 
 	[Fact]
@@ -175,6 +190,13 @@ public class ChoreTests
 		Vector3 player = GameObject.FindGameObjectWithTag("Player").transform.position;
 		ScriptChien dog = GameObject.Find("Dog").GetComponent<ScriptChien>();
 		int count = dog.shitCount;
+		// ShitDog itself stands where the player does, and the nearest mess is not its first child.
+		messes.position = player;
+		for (int i = 0; i < messes.childCount; i++)
+		{
+			messes.GetChild(i).position = player + new Vector3(3f + i, 0f, 0f);
+		}
+		((GameObject)Object.Instantiate(messes.GetChild(0).gameObject, player + new Vector3(1f, 0f, 0f), Quaternion.identity)).transform.parent = messes;
 		float[] before = Distances(messes, player);
 		string rubbing = string.Join("\n", Enumerable.Range(0, 34).Select(i => i % 2 == 0 ? "move 450 300" : "move 350 300"));
 		Done(Game.Type("move 350 300\ndown\n" + rubbing + "\nup"), "GP_Chien_FrottePropre", 10, "Stain");

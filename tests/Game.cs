@@ -30,10 +30,10 @@ static class Game
 	}
 
 	/// <summary>Starts a day, waits for the chore's icon and clicks it from where the player
-	/// stands, then lets the player walk there.</summary>
+	/// stands, then lets the player walk there with the pointer moved away.</summary>
 	public static string Chore(EventManager.Event? kind, string icon)
 	{
-		return Start("button Play\nwait 7") + Await(kind, icon, "\nwait 4");
+		return Start("button Play\nwait 7") + Await(kind, icon, "\nmove 5 5\nwait 4");
 	}
 
 	/// <summary>Waits for the chore's icon, dropping other chores but the rubbish as they come, and

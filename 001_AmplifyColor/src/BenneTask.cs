@@ -27,17 +27,18 @@ public class BenneTask : MonoBehaviour
         }
         Vector3 dir = GameObject.FindGameObjectWithTag("Player").transform.position - transform.position;
         // startauto lets a click made from far away finish the chore once the player walks within
-        // 2 units; the ray is then recast from the current mouse position.
+        // 2 units, wherever the mouse is by then.
         if (Input.GetMouseButtonDown(0) || startauto)
         {
             if (dir.magnitude < 2f && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
             {
+                bool armed = startauto;
                 startauto = false;
                 RaycastHit hit;
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(ray, out hit, 1000, maskraycast))
+                if (Physics.Raycast(ray, out hit, 1000, maskraycast) || armed)
                 {
-                    if (hit.transform == transform.GetChild(0))
+                    if (armed || hit.transform == transform.GetChild(0))
                     {
                         GameObject.FindGameObjectWithTag("Player").GetComponent<Playsound>().Play_sound("GP_Ordure_Throw");
                         isDone = true;
@@ -50,14 +51,14 @@ public class BenneTask : MonoBehaviour
             }
         }
         // Runs after the range check, so a click on the bin out of range arms startauto for the
-        // next frames instead of being lost.
+        // next frames instead of being lost; a click that already threw arms nothing.
         if (Input.GetMouseButtonDown(0) && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
         {
             RaycastHit hit;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 1000, maskraycast))
             {
-                if (hit.transform == transform.GetChild(0))
+                if (hit.transform == transform.GetChild(0) && !isDone)
                 {
                     startauto = true;
                 }

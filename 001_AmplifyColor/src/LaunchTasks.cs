@@ -28,20 +28,21 @@ public class LaunchTasks : MonoBehaviour
 
 		Vector3 direction = GameObject.FindGameObjectWithTag("Player").transform.position - transform.position;
 
-		// startauto lets a click on the icon made from far away open the task on arrival, while
-		// the ray is cast from the current cursor.
+		// startauto lets a click on the icon made from far away open the task on arrival, wherever
+		// the cursor is by then.
 		if(Input.GetMouseButtonDown(0) || startauto)
 		{
 			if(direction.magnitude < 2 && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME ==1)
 			{
+				bool armed = startauto;
 				startauto = false;
 			    RaycastHit hit; //give me some info about whenever it hits
 			    Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition); //hit represents the position we are clicking on
-			    if(Physics.Raycast(ray, out hit, 1000f,maskraycast)) //cast ray that can hit object
+			    if(Physics.Raycast(ray, out hit, 1000f,maskraycast) || armed) //cast ray that can hit object
 			    {
 			    	if(!minigameToLaunch.activeSelf) //si le jeux n'est pas deja ouvert 
 			    	{
-			    		if(hit.transform == transform.GetChild(0)) //is what we raycast have the icone as child (cf wiki Unity)
+			    		if(armed || hit.transform == transform.GetChild(0)) //is what we raycast have the icone as child (cf wiki Unity)
 			    		{
 			    			//open minigames
 						    for(int i = 0; i<minigames.transform.childCount;i++)

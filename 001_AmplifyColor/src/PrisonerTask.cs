@@ -23,15 +23,16 @@ public class PrisonerTask : MonoBehaviour
         if (Input.GetMouseButtonDown(0) || startauto)
         {
             // Same click-then-walk logic as the bin: a click made out of range re-arms startauto
-            // below and fires once within 2 units.
+            // below and fires once within 2 units, wherever the mouse is by then.
             if (dir.magnitude < 2f && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
             {
+                bool armed = startauto;
                 startauto = false;
                 RaycastHit hit;
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(ray, out hit, 1000, maskraycast))
+                if (Physics.Raycast(ray, out hit, 1000, maskraycast) || armed)
                 {
-                    if (hit.transform == transform.GetChild(0))
+                    if (armed || hit.transform == transform.GetChild(0))
                     {
                         GameObject.FindGameObjectWithTag("Player").GetComponent<Playsound>().Play_sound("GP_Prisonnier_Full");
                         isDone = true;
@@ -49,7 +50,7 @@ public class PrisonerTask : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 1000, maskraycast))
             {
-                if (hit.transform == transform.GetChild(0))
+                if (hit.transform == transform.GetChild(0) && !isDone)
                 {
                     startauto = true;
                 }

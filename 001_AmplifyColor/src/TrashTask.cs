@@ -45,19 +45,20 @@ public class TrashTask : MonoBehaviour {
 
 		Vector3 distance = GameObject.FindGameObjectWithTag("Player").transform.position - transform.position;
 		// startauto retries the pickup each frame after a click on the rubbish, so walking within
-		// range later still picks it up.
+		// range later still picks it up, wherever the mouse is by then.
 		if(Input.GetMouseButtonDown(0) || startauto){
             
             if (distance.magnitude < 2f && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
             {
+				bool armed = startauto;
 				startauto = false;
 
                 RaycastHit hit;
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(ray, out hit, 1000f, maskraycast))
+                if (Physics.Raycast(ray, out hit, 1000f, maskraycast) || armed)
                 {
 
-                    if (hit.transform == transform.GetChild(0))
+                    if (armed || hit.transform == transform.GetChild(0))
                     {
 
                         GameObject.FindGameObjectWithTag("Player").GetComponent<Playsound>().Play_sound("GP_Ordure_Grab");
@@ -71,14 +72,14 @@ public class TrashTask : MonoBehaviour {
         }
 
 		// This check runs after the one above, so a click made out of range only arms startauto
-		// for next frame.
+		// for next frame; a click that already picked the rubbish up arms nothing.
 		if(Input.GetMouseButtonDown(0) && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1){
 			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast(ray, out hit, 1000f, maskraycast))
 			{
 				
-				if (hit.transform == transform.GetChild(0))
+				if (hit.transform == transform.GetChild(0) && !isDone)
 				{
 					startauto = true;
 				}
