@@ -72,7 +72,7 @@ public class CleanTask : MonoBehaviour {
 
         GameObject child = shitdog.transform.GetChild(0).gameObject;
 
-        Vector3 dist = GameObject.FindGameObjectWithTag("Player").transform.position - shitdog.transform.position;
+        Vector3 dist = GameObject.FindGameObjectWithTag("Player").transform.position - child.transform.position;
         for (int i = 0; i < shitdog.transform.childCount; i++)
         {
             Vector3 temp = GameObject.FindGameObjectWithTag("Player").transform.position - shitdog.transform.GetChild(i).transform.position;
