@@ -108,6 +108,8 @@ public class ScriptChien : MonoBehaviour
 		// The mess is created when the animation ends, 1 s later, at the dog's position then.
 		GameObject shit = Instantiate(shitToInstantiate, transform.position, transform.rotation) as GameObject;
 		shit.transform.parent = parentGameObjectShit.transform;
+		// Drops a wander call still pending from before the mess, so only one loop runs.
+		CancelInvoke("Set_Random_target_position");
 		float timi = Random.Range(2.0f,7.0f);
 		Invoke("Set_Random_target_position",timi);
 	}

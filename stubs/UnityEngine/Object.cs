@@ -204,5 +204,11 @@ namespace UnityEngine
 		{
 			World.invokes.Add(new World.Call { target = this, method = methodName, at = Time.frameCount / 60.0 + time });
 		}
+
+		/// <summary>Drops this behaviour's pending calls of the method.</summary>
+		public void CancelInvoke(string methodName)
+		{
+			World.invokes.RemoveAll(c => c.target == this && c.method == methodName);
+		}
 	}
 }
