@@ -17,6 +17,8 @@ public class MailTask : MonoBehaviour {
 
     private void Update()
     {
+        // Read before the keys, so the press that completes the mail does not also send it.
+        bool ready = isDone;
         if (Input.anyKeyDown && !isDone && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
         {
             // Each key reveals nbrIncrement characters; when fewer remain, the rest is added in
@@ -41,10 +43,11 @@ public class MailTask : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Player").GetComponent<Playsound>().Play_sound("GP_Mail_Keyboard_0" + i);
         }
 
-        // Enter also counts as anyKeyDown, so the same press may add text before this check.
+        // Enter also counts as anyKeyDown, so the same press may add text; only a mail complete
+        // before it is sent.
         if (Input.GetKeyDown("return") || Input.GetKeyDown("enter"))
         {
-            if (isDone && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
+            if (ready && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME == 1)
             {
                 index = 0;
                 isDone = false;

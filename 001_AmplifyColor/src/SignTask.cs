@@ -165,13 +165,15 @@ public class SignTask : MonoBehaviour {
 
 	/// <summary>
 	/// Leaving the collider while the button is held counts as a failure, with the same cleanup as
-	/// an unsuccessful release.
+	/// an unsuccessful release; a checkpoint passed in that stroke is cleared.
 	/// </summary>
 	void OnMouseExit(){
 		if(Input.GetMouseButton(0)){
 			line.SetVertexCount(0);
 			isMousePressed = false;
 			currentTimer = 0f;
+			transform.GetChild(0).GetComponent<CheckSignature>().isPassed = false;
+			transform.GetChild(1).GetComponent<CheckSignature>().isPassed = false;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<Playsound>().Play_sound("GP_Docu_Fail");
             GameObject.Find("Help_Text").transform.GetComponent<Text>().text = "";
             GameObject.FindGameObjectWithTag("Player").GetComponent<EventManager>().RemoveFromList(EventManager.Event.E_SIGN);
