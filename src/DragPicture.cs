@@ -48,10 +48,9 @@ public class DragPicture : MonoBehaviour
             isDragged = false;
             if (category == SortTask.Category.E_TWO)
             {
-                Vector3 pos = transform.localPosition;
                 // Papers of E_TWO count only when dropped left of local x -1, E_ONE only right of
                 // +1; other drops snap back to the start.
-                if(pos.x < -1)
+                if(transform.localPosition.x < -1)
                 {
                     transform.parent.GetComponent<SortTask>().redPictures++;
                     isScored = true;

@@ -153,8 +153,7 @@ public class EventManager : MonoBehaviour
 	{
 		for (int i = 0; i < eventList.Count; i++)
 		{
-			Minigame currentMinigame = eventList [i];
-			if (currentMinigame.eventMiniGame == eventToRemove)
+			if (eventList[i].eventMiniGame == eventToRemove)
 			{
                 eventList[i].gameobject.SetActive(false);
 				eventList.RemoveAt(i);

@@ -121,19 +121,13 @@ public class GameManager : MonoBehaviour
 		if(START_GAME == 1)
 		{
 
-			float amount = 0;
-
 			// Eases the bar toward score/scoreMax instead of jumping; a scoreMax of zero would
 			// divide by zero.
-			amount = Mathf.Lerp(scorebarr_component.fillAmount,(float)score/(float)scoreMax,2*Time.deltaTime);
-			scorebarr_component.fillAmount = amount;
+			scorebarr_component.fillAmount = Mathf.Lerp(scorebarr_component.fillAmount,(float)score/scoreMax,2*Time.deltaTime);
 			// The timer counts ticks, not seconds: Retrieve_ms removes 1 per 1/60 s, so 600 ticks
 			// show as "10" and "00".
-			float minutes = Mathf.Floor(timer / 60);
-			string s_minutes = minutes.ToString("00");
-			string ms_seconds = Mathf.Floor(timer % 60).ToString("00");        
-			s_chrono_component.text = s_minutes;
-			ms_chrono_component.text = ms_seconds;
+			s_chrono_component.text = Mathf.Floor(timer / 60).ToString("00");
+			ms_chrono_component.text = Mathf.Floor(timer % 60).ToString("00");
 
 			// Below 600 ticks the chrono turns to the last-moment colour and starts one blink run.
 			if(timer < 600)
@@ -187,10 +181,7 @@ public class GameManager : MonoBehaviour
 		// Keeps the bar moving after play stops, so it still reaches full during the boss scene.
 		if(score >= scoreMax)
 		{
-			float amount = 0;
-
-			amount = Mathf.Lerp(scorebarr_component.fillAmount,(float)score/(float)scoreMax,2*Time.deltaTime);
-			scorebarr_component.fillAmount = amount;
+			scorebarr_component.fillAmount = Mathf.Lerp(scorebarr_component.fillAmount,(float)score/scoreMax,2*Time.deltaTime);
 		}
 
 	}

@@ -10,8 +10,7 @@ public class RepareTask : MonoBehaviour {
     private void Start()
     {
         // With ints the upper bound is excluded, so the target is nbrHitMin to nbrHitMax - 1.
-        int i = Random.Range(nbrHitMin, nbrHitMax);
-        nbrHitTarget = i;
+        nbrHitTarget = Random.Range(nbrHitMin, nbrHitMax);
     }
 
     private void Update()
@@ -22,8 +21,7 @@ public class RepareTask : MonoBehaviour {
         {
             nbrHit = 0;
 
-            int i = Random.Range(nbrHitMin, nbrHitMax);
-            nbrHitTarget = i;
+            nbrHitTarget = Random.Range(nbrHitMin, nbrHitMax);
 
             GameObject.FindGameObjectWithTag("Player").GetComponent<Playsound>().Play_sound("GP_Photo_Printing");
             transform.GetComponent<CameraShake>().Reset();

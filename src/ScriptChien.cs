@@ -72,8 +72,7 @@ public class ScriptChien : MonoBehaviour
 
 			// The next try comes timeDelay minus 2 to plus 7 s later, so with the default 2 s
 			// delay the gap is 0 to 9 s.
-			float plusrandom = Random.Range(-2.0f,7.0f);
-			timeCurrent = timeDelay + plusrandom;
+			timeCurrent = timeDelay + Random.Range(-2.0f,7.0f);
 		}
 
 		if(poseunecrotte == false)
@@ -97,8 +96,7 @@ public class ScriptChien : MonoBehaviour
 		    float targetx = Random.Range(-13f,6f);
 		    float targetz = Random.Range(-6.5f,15.5f);
 			agent.SetDestination(new Vector3(targetx,transform.position.y,targetz));
-		    float timi = Random.Range(2.0f,7.0f);
-		    Invoke("Set_Random_target_position",timi);
+		    Invoke("Set_Random_target_position",Random.Range(2.0f,7.0f));
 		}
 	}
 
@@ -110,7 +108,6 @@ public class ScriptChien : MonoBehaviour
 		shit.transform.parent = parentGameObjectShit.transform;
 		// Drops a wander call still pending from before the mess, so only one loop runs.
 		CancelInvoke("Set_Random_target_position");
-		float timi = Random.Range(2.0f,7.0f);
-		Invoke("Set_Random_target_position",timi);
+		Invoke("Set_Random_target_position",Random.Range(2.0f,7.0f));
 	}
 }

@@ -136,7 +136,7 @@ public class SignTask : MonoBehaviour {
             {
                 pointsList.Add(mousePos);
                 line.SetVertexCount(pointsList.Count);
-                line.SetPosition(pointsList.Count - 1, (Vector3)pointsList[pointsList.Count - 1]);
+                line.SetPosition(pointsList.Count - 1, pointsList[pointsList.Count - 1]);
             }
 		}
 	
