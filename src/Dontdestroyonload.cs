@@ -6,10 +6,6 @@ public class Dontdestroyonload : MonoBehaviour
 {
 	public int first;
 
-	public Dontdestroyonload ()
-	{
-	}
-
 	public virtual void Awake ()
 	{
 	}
@@ -17,16 +13,15 @@ public class Dontdestroyonload : MonoBehaviour
 	public virtual void Update ()
 	{
 		if (first == 1) {
-			int num = 0;
-			UnityEngine.Object[] array = UnityEngine.Object.FindObjectsOfTypeAll (typeof(GameObject));
-			int num2 = array.Length;
-			while (num < num2) {
+			int i = 0;
+			UnityEngine.Object[] objects = UnityEngine.Object.FindObjectsOfTypeAll (typeof(GameObject));
+			while (i < objects.Length) {
 				// Every other GameObject with this object's name is destroyed each frame, not only
 				// on the first.
-				if (((GameObject)array [num]).name == gameObject.name && ((GameObject)array [num]).GetInstanceID () != gameObject.GetInstanceID ()) {
-					UnityEngine.Object.Destroy (array [num]);
+				if (((GameObject)objects [i]).name == gameObject.name && ((GameObject)objects [i]).GetInstanceID () != gameObject.GetInstanceID ()) {
+					UnityEngine.Object.Destroy (objects [i]);
 				}
-				num++;
+				i++;
 			}
 		} else {
 			// The first Update only marks the object persistent; duplicate removal starts on later
@@ -34,9 +29,5 @@ public class Dontdestroyonload : MonoBehaviour
 			UnityEngine.Object.DontDestroyOnLoad (transform.gameObject);
 			first = 1;
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }
