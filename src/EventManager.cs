@@ -84,7 +84,7 @@ public class EventManager : MonoBehaviour
                     if (!CheckListEvent(enumEvent))
                     {
                         tmpMinigame.eventMiniGame = enumEvent;
-                        CheckEvent(enumEvent);
+                        LaunchEvent(enumEvent);
                         eventList.Add(tmpMinigame);
                     }
                 }
@@ -97,7 +97,7 @@ public class EventManager : MonoBehaviour
                         if (!CheckListEvent(enumEvent))
                         {
                             tmpMinigame.eventMiniGame = enumEvent;
-                            CheckEvent(enumEvent);
+                            LaunchEvent(enumEvent);
                             eventList.Add(tmpMinigame);
                             currentTimerSbire = 0;
                         }
@@ -174,9 +174,9 @@ public class EventManager : MonoBehaviour
 		return false;
 	}
 
-	private void CheckEvent(Event eventToCheck)
+	private void LaunchEvent(Event eventToLaunch)
 	{
-		switch (eventToCheck)
+		switch (eventToLaunch)
 		{
 			case Event.E_SIGN:
 				LaunchSignEvent();

@@ -12,10 +12,10 @@ public class LaunchTasks : MonoBehaviour
 
 	void Start()
 	{
-		Transform iconparent = transform.GetChild(0); //the GameObject we want to center
-		iconparent.SetParent(null);
-		iconparent.rotation = Camera.main.transform.rotation;
-		iconparent.SetParent(transform);
+		Transform icon = transform.GetChild(0); //the GameObject we want to center
+		icon.SetParent(null);
+		icon.rotation = Camera.main.transform.rotation;
+		icon.SetParent(transform);
 	}
 
 	void Update()
@@ -115,11 +115,11 @@ public class LaunchTasks : MonoBehaviour
 		// Placed after the launch check so the flag set here is read on the frames that follow.
 		if(Input.GetMouseButtonDown(0) && GameObject.FindGameObjectWithTag("Player").GetComponent<GameManager>().START_GAME ==1)
 		{
-			RaycastHit hit2; //give me some info about whenever it hits
-			Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition); //hit represents the position we are clicking on
-			if(Physics.Raycast(ray2, out hit2, 1000f,maskraycast)) //cast ray that can hit object
+			RaycastHit hit; //give me some info about whenever it hits
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition); //hit represents the position we are clicking on
+			if(Physics.Raycast(ray, out hit, 1000f,maskraycast)) //cast ray that can hit object
 			{
-				if(hit2.transform == transform.GetChild(0)) 
+				if(hit.transform == transform.GetChild(0)) 
 				{
 					startauto = true;
 				}
